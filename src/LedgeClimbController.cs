@@ -1,0 +1,261 @@
+using UnityEngine;
+
+public class LedgeClimbController : MonoBehaviour
+{
+    /// <summary>
+    /// Runs only while hanging, not already switching, and with switching enabled. If any of these
+    /// fails, no flag or point is touched, so every result keeps its value from the last call that
+    /// ran.
+    /// </summary>
+    private void LedgeSwitchHitPointsSecondFrontLeft()
+    {
+        if (!switching && ledgeSwitchingDetectors.allowLedgeSwitching && grabbedOn)
+        {
+            // This gate decides only the first candidate. It probes a point shifted by rightWidth
+            // * 2 and the two detector widths, while the candidate itself is re-probed at
+            // rightWidth * 2.67 plus firstSwitchSurfaceWidth. The second and third candidates are
+            // not gated by it.
+            if (Physics.Linecast(transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + surfaceDetectorHeight2, transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2, out hit, (int)collisionLayers) && !Physics.Linecast(transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) || Physics.Linecast(transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2, out hit, (int)collisionLayers))
+            {
+                // Same three-cast pattern as the gate, moved out by rightWidth * 2.67 +
+                // firstSwitchSurfaceWidth. Every evaluated Linecast writes switchHitPoint through
+                // its out parameter. The hit kept is the one from the last cast the condition
+                // actually ran, not always the downward one.
+                if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+                {
+                    // Acos of normal.y gives the surface's tilt from straight up in radians, and
+                    // 57.2958 converts that to degrees. A flat top gives normal.y = 1, so 0°. A
+                    // 30° slope gives normal.y ≈ 0.866, so 30°. The clamp keeps float noise just
+                    // past ±1 from making Acos return NaN, which would fail every comparison.
+                    if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1f, 1f)) * 57.2958f <= ledgeAngleLimit)
+                    {
+                        // The flag is set before the hang point is found. The point is always
+                        // assigned by one of the branches below, so the flag and the point stay in
+                        // step here.
+                        l1SecondForwardHit = true;
+                        // Eight horizontal wall probes are tried from low to high, at
+                        // ledgeSwitchHeight × 0, 0.375, 0.75, 1.125, 1.45, 1.8, 2.1 and 2.405. The
+                        // first that hits a surface tilted at least 45° from up wins, so the
+                        // lowest wall face found sets x and z. A hit flatter than 45° falls
+                        // through to the next height.
+                        if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2), transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2), out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            // x and z come from the wall hit, and y from the ledge top found
+                            // above, lowered by height2 * 1.15. hit.normal / (6.5 / length2)
+                            // equals the normal times length2 / 6.5, pushing the point off the
+                            // wall. For example, length2 = 1.3 gives 0.2 units out, and height2 =
+                            // 2 hangs the point 2.3 below the top. If length2 is 0, the divisor is
+                            // infinite and the push is zero.
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l1SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                        }
+                        else
+                        {
+                            // Used when no probe found a steep wall. The point steps back from the
+                            // ledge hit against the horizontal part of transform.forward by
+                            // length2 + length2 / 10. It is lowered by height2 * 1.15 and raised
+                            // by onLedgeHeight2 / 10. For example, length2 = 1, height2 = 2 and
+                            // onLedgeHeight2 = 1 give 1.1 back and 2.2 net down.
+                            l1SecondForwardHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.z * length2) + new Vector3(-transform.forward.x * length2 / 10f, onLedgeHeight2 / 10f, -transform.forward.z * length2 / 10f);
+                        }
+                    }
+                    else
+                    {
+                        // A ledge surface was found but it is steeper than ledgeAngleLimit.
+                        // l1SecondForwardHitPoint is left as it was, so it is meaningful only
+                        // while the flag is true.
+                        l1SecondForwardHit = false;
+                    }
+                }
+                else
+                {
+                    // Only the flag is cleared; the earlier hang point stays.
+                    l1SecondForwardHit = false;
+                }
+            }
+            else
+            {
+                // The outer gate failed, so the first candidate is rejected even if its own probes
+                // would have passed.
+                l1SecondForwardHit = false;
+            }
+            // Second candidate, offset by secondSwitchSurfaceWidth instead of
+            // firstSwitchSurfaceWidth. It uses the same precedence: (hit AND NOT clear) OR short
+            // hit. It is checked whether or not the first candidate succeeded.
+            if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f+ ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+            {
+                // Same tilt test as the first candidate, in degrees against ledgeAngleLimit.
+                if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1f, 1f)) * 57.2958f <= ledgeAngleLimit)
+                {
+                    l2SecondForwardHit = true;
+                    // Same eight-height wall search as the first candidate, at the second
+                    // candidate's offset. The first steep hit (at least 45°) sets the hang point.
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2), transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2), out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + secondSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    {
+                        l2SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                    }
+                    else
+                    {
+                        // The fallback step-back point is used when no wall was found. It is the
+                        // same as the first candidate's.
+                        l2SecondForwardHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.z * length2) + new Vector3(-transform.forward.x * length2 / 10f, onLedgeHeight2 / 10f, -transform.forward.z * length2 / 10f);
+                    }
+                }
+                else
+                {
+                    // The hang point is not cleared; read it only while l2SecondForwardHit is
+                    // true.
+                    l2SecondForwardHit = false;
+                }
+            }
+            else
+            {
+                l2SecondForwardHit = false;
+            }
+            // Third candidate, offset by thirdSwitchSurfaceWidth. This block ends in early returns
+            // instead of an else-if chain. It gives the same result only because nothing follows
+            // it in the method; code added below would be skipped whenever a third ledge is found.
+            if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+            {
+                // Same tilt test as the other candidates.
+                if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1f, 1f)) * 57.2958f <= ledgeAngleLimit)
+                {
+                    l3SecondForwardHit = true;
+                    // Nested form of the same test: cast first, then check that the wall is tilted
+                    // at least 45°. A flatter hit falls through to the next height.
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2), transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2), out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            // Same placement formula as the other candidates: the wall's x and z
+                            // pushed out by length2 / 6.5 along the normal, and the ledge top
+                            // lowered by height2 * 1.15.
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    if (Physics.Linecast(transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers))
+                    {
+                        if (Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                        {
+                            l3SecondForwardHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
+                            return;
+                        }
+                    }
+                    // Reached only when all eight wall probes failed or hit surfaces flatter than
+                    // 45°. It uses the same step-back formula as the other candidates.
+                    l3SecondForwardHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.z * length2) + new Vector3(-transform.forward.x * length2 / 10f, onLedgeHeight2 / 10f, -transform.forward.z * length2 / 10f);
+                    return;
+                }
+                // The surface is too steep; the earlier l3SecondForwardHitPoint stays.
+                l3SecondForwardHit = false;
+                return;
+            }
+            // The three-cast ledge test failed at the third offset.
+            l3SecondForwardHit = false;
+        }
+    }
+}
