@@ -1,7 +1,75 @@
 using UnityEngine;
 
-public class LedgeClimbController : MonoBehaviour
+public partial class LedgeClimbController : MonoBehaviour
 {
+    // Settings, as a designer sets them in the Inspector.
+    public LedgeSwitchingDetectors ledgeSwitchingDetectors = new LedgeSwitchingDetectors();
+    public ClimbingDetectors climbingDetectors = new ClimbingDetectors();
+    public OverallPositionOfDetectors overallPositionOfDetectors = new OverallPositionOfDetectors();
+    public OverallScaleOfDetectors overallScaleOfDetectors = new OverallScaleOfDetectors();
+    /// <summary>
+    /// The steepest slope, in degrees from flat, that the switch probes accept as a ledge top.
+    /// </summary>
+    public float ledgeAngleLimit = 45;
+    public LayerMask collisionLayers = -1;
+
+    // State that other scripts of the game read or set.
+    public bool grabbedOn;
+    public bool switching;
+    public bool getOn;
+    public bool climbable;
+    public bool climbPossible;
+    public Vector3 playerPosXZ;
+    public float noCollisionTimer;
+
+    // Results of the ledge-switch probes: l is left of the character, r is right, 1 to 3 the
+    // columns from near to far.
+    public bool l1MiddleHit, l2MiddleHit, l3MiddleHit, r1MiddleHit, r2MiddleHit, r3MiddleHit;
+    public bool l1MiddleSurfaceDetectorsHit, l2MiddleSurfaceDetectorsHit, l3MiddleSurfaceDetectorsHit;
+    public bool r1MiddleSurfaceDetectorsHit, r2MiddleSurfaceDetectorsHit, r3MiddleSurfaceDetectorsHit;
+    public Vector3 l1MiddleHitPoint, l2MiddleHitPoint, l3MiddleHitPoint, r1MiddleHitPoint, r2MiddleHitPoint, r3MiddleHitPoint;
+    public bool l1FirstBackHit, l2FirstBackHit, l3FirstBackHit, r1FirstBackHit, r2FirstBackHit, r3FirstBackHit;
+    public bool l1FirstBackSurfaceDetectorsHit, l2FirstBackSurfaceDetectorsHit, l3FirstBackSurfaceDetectorsHit;
+    public bool r1FirstBackSurfaceDetectorsHit, r2FirstBackSurfaceDetectorsHit, r3FirstBackSurfaceDetectorsHit;
+    public Vector3 l1FirstBackHitPoint, l2FirstBackHitPoint, l3FirstBackHitPoint, r1FirstBackHitPoint, r2FirstBackHitPoint, r3FirstBackHitPoint;
+    public bool l1SecondBackHit, l2SecondBackHit, l3SecondBackHit, r1SecondBackHit, r2SecondBackHit, r3SecondBackHit;
+    public bool l1SecondBackSurfaceDetectorsHit, l2SecondBackSurfaceDetectorsHit, l3SecondBackSurfaceDetectorsHit;
+    public bool r1SecondBackSurfaceDetectorsHit, r2SecondBackSurfaceDetectorsHit, r3SecondBackSurfaceDetectorsHit;
+    public Vector3 l1SecondBackHitPoint, l2SecondBackHitPoint, l3SecondBackHitPoint, r1SecondBackHitPoint, r2SecondBackHitPoint, r3SecondBackHitPoint;
+    public bool l1ThirdBackHit, l2ThirdBackHit, l3ThirdBackHit, r1ThirdBackHit, r2ThirdBackHit, r3ThirdBackHit;
+    public bool l1ThirdBackSurfaceDetectorsHit, l2ThirdBackSurfaceDetectorsHit, l3ThirdBackSurfaceDetectorsHit;
+    public bool r1ThirdBackSurfaceDetectorsHit, r2ThirdBackSurfaceDetectorsHit, r3ThirdBackSurfaceDetectorsHit;
+    public bool r1FirstForwardHit, r2FirstForwardHit, r3FirstForwardHit;
+    public bool r1FirstForwardSurfaceDetectorsHit, r2FirstForwardSurfaceDetectorsHit, r3FirstForwardSurfaceDetectorsHit;
+    public Vector3 r1FirstForwardHitPoint, r2FirstForwardHitPoint, r3FirstForwardHitPoint;
+    public bool l1SecondForwardHit, l2SecondForwardHit, l3SecondForwardHit, r1SecondForwardHit, r2SecondForwardHit, r3SecondForwardHit;
+    public Vector3 l1SecondForwardHitPoint, l2SecondForwardHitPoint, l3SecondForwardHitPoint, r1SecondForwardHitPoint, r2SecondForwardHitPoint, r3SecondForwardHitPoint;
+
+    private RaycastHit hit;
+    private RaycastHit switchHitPoint;
+
+    // Detector offsets, each its setting along the transform axis its name says, times the
+    // overall scale on that axis.
+    private float length2;
+    private float height2;
+    private float onLedgeHeight2;
+    private Vector3 upHeight;
+    private Vector3 rightWidth;
+    private Vector3 posChange2;
+    private Vector3 surfaceDetectorForward2;
+    private Vector3 surfaceDetectorHeight2;
+    private Vector3 surfaceDetectorWidth2;
+    private Vector3 firstSurfaceDetectorWidth2;
+    private Vector3 secondSurfaceDetectorWidth2;
+    private Vector3 thirdSurfaceDetectorWidth2;
+    private Vector3 firstSwitchSurfaceWidth;
+    private Vector3 secondSwitchSurfaceWidth;
+    private Vector3 thirdSwitchSurfaceWidth;
+    private Vector3 ledgeSwitchSurfaceLength;
+    private Vector3 wallInFrontDetectorUpAmount2;
+    private Vector3 ledgeSwitchHeight;
+    private Vector3 underPlatformMaxSurfaceLevelHeight2;
+
     /// <summary>
     /// Runs only while hanging, not already switching, and with switching enabled. If any of these
     /// fails, no flag or point is touched, so every result keeps its value from the last call that
