@@ -229,7 +229,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 			if (Physics.Linecast (transform.position + posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
 				transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2,
 				out switchHitPoint, collisionLayers) && !Physics.Linecast (transform.position + posChange2 + upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 +
-					upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, collisionLayers) || Physics.Linecast (transform.position + posChange2 +
+					upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) || Physics.Linecast (transform.position + posChange2 +
 						upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position +
 						posChange2 + upHeight * 0.8f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)) {
 				// Acos of the normal's y gives the angle between the surface normal and world up,
@@ -250,7 +250,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 			if (Physics.Linecast (transform.position + posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
 				transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2,
 				out switchHitPoint, collisionLayers) && !Physics.Linecast (transform.position + posChange2 + upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position +
-					posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, collisionLayers) || Physics.Linecast (transform.position + posChange2 +
+					posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) || Physics.Linecast (transform.position + posChange2 +
 						upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position +
 						posChange2 + upHeight * 0.8f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)) {
 				if (Mathf.Acos (Mathf.Clamp (switchHitPoint.normal.y, -1, 1)) * 57.2958f <= ledgeAngleLimit) {
@@ -265,7 +265,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 			if (Physics.Linecast (transform.position + posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
 				transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2,
 				out switchHitPoint, collisionLayers) && !Physics.Linecast (transform.position + posChange2 + upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position +
-					posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, collisionLayers) || Physics.Linecast (transform.position + posChange2 +
+					posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) || Physics.Linecast (transform.position + posChange2 +
 						upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position +
 						posChange2 + upHeight * 0.8f - ledgeSwitchSurfaceLength / 0.875f + rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)) {
 				if (Mathf.Acos (Mathf.Clamp (switchHitPoint.normal.y, -1, 1)) * 57.2958f <= ledgeAngleLimit) {

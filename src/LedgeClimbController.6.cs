@@ -35,10 +35,10 @@ public partial class LedgeClimbController : MonoBehaviour {
 					+ rightWidth * 2 + surfaceDetectorWidth2, out hit, (int)collisionLayers)) {
 				
 				// The same three-ray pattern as the first gate, shifted by rightWidth * 2.67 plus
-				// firstSwitchSurfaceWidth. Each Linecast assigns its out parameter, so
-				// switchHitPoint holds the result of the last call evaluated. Reordering or
-				// splitting these calls changes which surface the angle test and the hand height
-				// use.
+				// firstSwitchSurfaceWidth. The downward cast, or the short cast when it decides,
+				// writes switchHitPoint, and that surface is what the angle test and the hand
+				// height use. The headroom cast writes hit, as it only answers whether the space
+				// above is clear.
 				if (Physics.Linecast (transform.position + posChange2 + upHeight * 2.2f 
 					+ ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f + firstSwitchSurfaceWidth 
 					+ surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight 
@@ -48,7 +48,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						+ upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
 						transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers)
+						+ firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
 					|| Physics.Linecast 
 					(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + 
 						rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
@@ -204,8 +204,8 @@ public partial class LedgeClimbController : MonoBehaviour {
 
 
 				// The second point repeats the first exactly, using secondSurfaceDetectorWidth2
-				// and secondSwitchSurfaceWidth. The same precedence and out-parameter rules apply,
-				// so changes to one block should be mirrored in the others.
+				// and secondSwitchSurfaceWidth. The same precedence and out parameters apply, so
+				// changes to one block should be mirrored in the others.
 				if (Physics.Linecast (transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f 
 					+ rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 
 					+ surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f 
@@ -215,7 +215,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						+ upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
 						transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers)
+						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
 					||
 					Physics.Linecast (transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 
@@ -354,7 +354,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						+ upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
 						transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers) || 
+						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) || 
 					Physics.Linecast (transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 
 						+ upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 

@@ -74,13 +74,13 @@ public partial class LedgeClimbController : MonoBehaviour
                 r3FirstForwardHit = false;
             }
             // Ledge test for lane 1. It uses the same vertical casts as the detector test, but at
-            // rightWidth*2.67 plus firstSwitchSurfaceWidth, and it writes into switchHitPoint
-            // instead of hit. switchHitPoint is the surface the later hang height is measured
-            // from.
+            // rightWidth*2.67 plus firstSwitchSurfaceWidth, and its downward and short casts write
+            // into switchHitPoint instead of hit. switchHitPoint is the surface the later hang
+            // height is measured from.
             if (Physics.Linecast(transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
             transform.position + posChange2 + (upHeight * 0.3f) - surfaceDetectorHeight2 + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) &&
             !Physics.Linecast(transform.position + posChange2 + (upHeight * 1.5f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
-            transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, collisionLayers) ||
+            transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) ||
             Physics.Linecast(transform.position + posChange2 + (upHeight * 1.5f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
             transform.position + posChange2 + (upHeight * 0.8f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers))
             {
@@ -176,7 +176,7 @@ public partial class LedgeClimbController : MonoBehaviour
             if (Physics.Linecast(transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
             transform.position + posChange2 + (upHeight * 0.3f) - surfaceDetectorHeight2 + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) &&
             !Physics.Linecast(transform.position + posChange2 + (upHeight * 1.5f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
-            transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, collisionLayers) ||
+            transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) ||
             Physics.Linecast(transform.position + posChange2 + (upHeight * 1.5f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
             transform.position + posChange2 + (upHeight * 0.8f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers))
             {
@@ -258,7 +258,7 @@ public partial class LedgeClimbController : MonoBehaviour
             if (Physics.Linecast(transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
             transform.position + posChange2 + (upHeight * 0.3f) - surfaceDetectorHeight2 + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) &&
             !Physics.Linecast(transform.position + posChange2 + (upHeight * 1.5f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
-            transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, collisionLayers) ||
+            transform.position + posChange2 + (upHeight * 2.2f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) ||
             Physics.Linecast(transform.position + posChange2 + (upHeight * 1.5f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
             transform.position + posChange2 + (upHeight * 0.8f) + (ledgeSwitchSurfaceLength / 0.875f) + (rightWidth * 2.67f) + thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers))
             {

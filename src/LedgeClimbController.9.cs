@@ -107,8 +107,8 @@ public partial class LedgeClimbController : MonoBehaviour
 
                 // This switch-point probe sits at rightWidth*2.67 plus firstSwitchSurfaceWidth,
                 // further out than the rightWidth*2 detector column above. It repeats the same A,
-                // B and C spans. Every cast here writes switchHitPoint, so their order decides
-                // which result the slope test and grab point below read.
+                // B and C spans. A, or C when it decides, writes switchHitPoint, the ledge top
+                // that the slope test and grab point below read; B writes hit.
                 if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f
                     + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
                     transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2.67f + firstSwitchSurfaceWidth
@@ -116,7 +116,7 @@ public partial class LedgeClimbController : MonoBehaviour
                     + posChange2 + upHeight * 1.5f + rightWidth * 2.67f
                     + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f + firstSwitchSurfaceWidth
-                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers)
+                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
                     || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + rightWidth * 2.67f + firstSwitchSurfaceWidth
                     + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 0.8f + rightWidth * 2.67f + firstSwitchSurfaceWidth
@@ -284,8 +284,8 @@ public partial class LedgeClimbController : MonoBehaviour
 
 
 
-                // Same switch-point probe as for r1, at secondSwitchSurfaceWidth. The operand
-                // order again decides what switchHitPoint holds for the checks below.
+                // Same switch-point probe as for r1, at secondSwitchSurfaceWidth. switchHitPoint
+                // again holds the ledge top for the checks below.
                 if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f
                     + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
                     transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2.67f + secondSwitchSurfaceWidth
@@ -293,7 +293,7 @@ public partial class LedgeClimbController : MonoBehaviour
                     + upHeight * 1.5f + rightWidth * 2.67f
                     + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f + secondSwitchSurfaceWidth
-                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers)
+                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
                     || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + rightWidth * 2.67f + secondSwitchSurfaceWidth
                     + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 0.8f + rightWidth * 2.67f + secondSwitchSurfaceWidth
@@ -441,8 +441,8 @@ public partial class LedgeClimbController : MonoBehaviour
 
 
 
-                // Same switch-point probe as for r1, at thirdSwitchSurfaceWidth. The operand order
-                // again decides what switchHitPoint holds for the checks below.
+                // Same switch-point probe as for r1, at thirdSwitchSurfaceWidth. switchHitPoint
+                // again holds the ledge top for the checks below.
                 if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f
                     + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
                     transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2.67f + thirdSwitchSurfaceWidth
@@ -450,7 +450,7 @@ public partial class LedgeClimbController : MonoBehaviour
                     + upHeight * 1.5f + rightWidth * 2.67f
                     + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers)
+                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
                     || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + rightWidth * 2.67f + thirdSwitchSurfaceWidth
                     + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 0.8f + rightWidth * 2.67f + thirdSwitchSurfaceWidth

@@ -71,6 +71,49 @@ public partial class LedgeClimbController : MonoBehaviour
     private Vector3 underPlatformMaxSurfaceLevelHeight2;
 
     /// <summary>
+    /// Each frame: places the detectors from the transform and the settings, lets the contact
+    /// timer grow, then looks for ledges to switch to.
+    /// </summary>
+    private void Update()
+    {
+        length2 = overallScaleOfDetectors.length;
+        height2 = overallScaleOfDetectors.height;
+        float width = overallScaleOfDetectors.width;
+        upHeight = transform.up * height2;
+        rightWidth = transform.right * width;
+        posChange2 = transform.up * overallPositionOfDetectors.upDistance + transform.forward * overallPositionOfDetectors.forwardDistance + transform.right * overallPositionOfDetectors.sideDistance;
+        surfaceDetectorForward2 = transform.forward * ledgeSwitchingDetectors.surfaceDetectorForward * length2;
+        surfaceDetectorHeight2 = transform.up * ledgeSwitchingDetectors.surfaceDetectorHeight * height2;
+        surfaceDetectorWidth2 = transform.right * ledgeSwitchingDetectors.surfaceDetectorWidth * width;
+        firstSurfaceDetectorWidth2 = transform.right * ledgeSwitchingDetectors.firstSurfaceDetectorWidth * width;
+        secondSurfaceDetectorWidth2 = transform.right * ledgeSwitchingDetectors.secondSurfaceDetectorWidth * width;
+        thirdSurfaceDetectorWidth2 = transform.right * ledgeSwitchingDetectors.thirdSurfaceDetectorWidth * width;
+        firstSwitchSurfaceWidth = transform.right * (ledgeSwitchingDetectors.firstSurfaceDetectorWidth + ledgeSwitchingDetectors.switchPointDetectorWidth) * width;
+        secondSwitchSurfaceWidth = transform.right * (ledgeSwitchingDetectors.secondSurfaceDetectorWidth + ledgeSwitchingDetectors.switchPointDetectorWidth) * width;
+        thirdSwitchSurfaceWidth = transform.right * (ledgeSwitchingDetectors.thirdSurfaceDetectorWidth + ledgeSwitchingDetectors.switchPointDetectorWidth) * width;
+        ledgeSwitchSurfaceLength = transform.forward * ledgeSwitchingDetectors.surfaceDetectorLength * length2;
+        wallInFrontDetectorUpAmount2 = transform.up * ledgeSwitchingDetectors.wallInFrontDetectorUpAmount * height2;
+        ledgeSwitchHeight = transform.up * ledgeSwitchingDetectors.wallInFrontDetectorHeight * height2;
+        underPlatformMaxSurfaceLevelHeight2 = transform.up * climbingDetectors.underPlatformMaxSurfaceLevelHeight * height2;
+        onLedgeHeight2 = climbingDetectors.topOfLedgeSurfaceDetectorHeight * height2;
+
+        // The contact callbacks reset this, so it only grows while nothing is touching.
+        noCollisionTimer += Time.deltaTime;
+
+        LedgeSwitchHitPointsSecondFrontLeft();
+        LedgeSwitchHitPointsMiddleLeft();
+        LedgeSwitchHitPointsFirstBackLeft();
+        LedgeSwitchHitPointsSecondBackLeft();
+        LedgeSwitchHitPointsThirdBackLeft();
+        LedgeSwitchHitPointsSecondFrontRight();
+        LedgeSwitchHitPointsFirstFrontRight();
+        LedgeSwitchHitPointsMiddleRight();
+        LedgeSwitchHitPointsFirstBackRight();
+        LedgeSwitchHitPointsSecondBackRight();
+        LedgeSwitchHitPointsThirdBackRight();
+    }
+
+    /// <summary>
     /// Runs only while hanging, not already switching, and with switching enabled. If any of these
     /// fails, no flag or point is touched, so every result keeps its value from the last call that
     /// ran.
@@ -86,10 +129,10 @@ public partial class LedgeClimbController : MonoBehaviour
             if (Physics.Linecast(transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + surfaceDetectorHeight2, transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2, out hit, (int)collisionLayers) && !Physics.Linecast(transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) || Physics.Linecast(transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position - firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2 - surfaceDetectorWidth2, out hit, (int)collisionLayers))
             {
                 // Same three-cast pattern as the gate, moved out by rightWidth * 2.67 +
-                // firstSwitchSurfaceWidth. Every evaluated Linecast writes switchHitPoint through
-                // its out parameter. The hit kept is the one from the last cast the condition
-                // actually ran, not always the downward one.
-                if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+                // firstSwitchSurfaceWidth. The downward cast, or the short cast when it decides,
+                // writes switchHitPoint. The headroom cast writes hit, so its answer is only yes or
+                // no and never replaces the ledge top found.
+                if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
                 {
                     // Acos of normal.y gives the surface's tilt from straight up in radians, and
                     // 57.2958 converts that to degrees. A flat top gives normal.y = 1, so 0°. A
@@ -177,7 +220,7 @@ public partial class LedgeClimbController : MonoBehaviour
             // Second candidate, offset by secondSwitchSurfaceWidth instead of
             // firstSwitchSurfaceWidth. It uses the same precedence: (hit AND NOT clear) OR short
             // hit. It is checked whether or not the first candidate succeeded.
-            if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f+ ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+            if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f+ ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
             {
                 // Same tilt test as the first candidate, in degrees against ledgeAngleLimit.
                 if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1f, 1f)) * 57.2958f <= ledgeAngleLimit)
@@ -238,7 +281,7 @@ public partial class LedgeClimbController : MonoBehaviour
             // Third candidate, offset by thirdSwitchSurfaceWidth. This block ends in early returns
             // instead of an else-if chain. It gives the same result only because nothing follows
             // it in the method; code added below would be skipped whenever a third ledge is found.
-            if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out switchHitPoint, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+            if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
             {
                 // Same tilt test as the other candidates.
                 if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1f, 1f)) * 57.2958f <= ledgeAngleLimit)

@@ -9,12 +9,14 @@ public class GrabTests : SceneTest
         Player(1, 2, 3);
         climber.getOn = true;
         climber.climbable = true;
-        climber.noCollisionTimer = 5;
+        climber.overallPositionOfDetectors.upDistance = 0.5f;
+        climber.overallPositionOfDetectors.forwardDistance = 0.25f;
+        player.SendMessage("Update");
 
         player.SendMessage("OnControllerColliderHit", new ControllerColliderHit());
 
         Assert.True(climber.grabbedOn);
-        Assert.Equal("(1.00, 2.00, 3.00)", climber.playerPosXZ.ToString());
+        Assert.Equal("(1.00, 2.50, 3.25)", climber.playerPosXZ.ToString());
         Assert.Equal(0, climber.noCollisionTimer);
     }
 
@@ -36,7 +38,9 @@ public class GrabTests : SceneTest
     {
         Player(1, 2, 3);
         climber.climbable = true;
-        climber.noCollisionTimer = 5;
+        player.SendMessage("Update");
+        player.SendMessage("Update");
+        Assert.Equal(2 * Time.deltaTime, climber.noCollisionTimer);
 
         player.SendMessage("OnControllerColliderHit", new ControllerColliderHit());
 

@@ -23,6 +23,25 @@ public abstract class SceneTest : IDisposable
         return climber;
     }
 
+    /// <summary>Hangs the character, set up as the example's scene sets it, with its ledge top 1.15 above it.</summary>
+    protected LedgeClimbController HangingPlayer(float yaw = 0)
+    {
+        Player(0, 0, 0, yaw);
+        climber.ledgeSwitchingDetectors.surfaceDetectorLength = 1;
+        climber.ledgeSwitchingDetectors.surfaceDetectorForward = 0.3f;
+        climber.ledgeSwitchingDetectors.secondSurfaceDetectorWidth = 0.5f;
+        climber.ledgeSwitchingDetectors.thirdSurfaceDetectorWidth = 1;
+        climber.ledgeSwitchingDetectors.wallInFrontDetectorUpAmount = 0.5f;
+        climber.ledgeSwitchingDetectors.wallInFrontDetectorHeight = 0.2f;
+        climber.grabbedOn = true;
+        return climber;
+    }
+
+    protected static void AssertNear(float x, float y, float z, Vector3 actual)
+    {
+        Assert.True(Math.Abs(actual.x - x) < 1e-3 && Math.Abs(actual.y - y) < 1e-3 && Math.Abs(actual.z - z) < 1e-3, $"expected ({x}, {y}, {z}), got {actual}");
+    }
+
     protected void Box(float cx, float cy, float cz, float sx, float sy, float sz, int layer = 0)
     {
         GameObject box = new GameObject("Box") { layer = layer };
