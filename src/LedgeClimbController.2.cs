@@ -106,7 +106,7 @@ public partial class LedgeClimbController : MonoBehaviour
                     {
                         l1MiddleHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (3.8f / length2);
                     }
-                    else if (Physics.Linecast(base.transform.position + posChange2 + wallInFrontDetectorUpAmount2 - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, base.transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
+                    else if (Physics.Linecast(base.transform.position + posChange2 + wallInFrontDetectorUpAmount2 - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, base.transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f - (rightWidth * 2.67f + firstSwitchSurfaceWidth - surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
                     {
                         l1MiddleHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (3.8f / length2);
                     }
@@ -215,7 +215,7 @@ public partial class LedgeClimbController : MonoBehaviour
                 if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1f, 1f)) * 57.2958f <= ledgeAngleLimit)
                 {
                     l3MiddleHit = true;
-                    // Wall search for l3. It uses the same ladder as l2, including the 1.8 row.
+                    // Wall search for l3. It uses the same ladder as l1 and l2.
                     if (Physics.Linecast(base.transform.position + posChange2 + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2), base.transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f - (rightWidth * 2.67f + thirdSwitchSurfaceWidth - surfaceDetectorForward2), out hit, (int)collisionLayers) && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * 57.2958f >= 45f)
                     {
                         // Grab point set height2 * 1.15 below the ledge top and length2 / 3.8 off

@@ -92,7 +92,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						// length2 in total. It also raises the grip by onLedgeHeight2 / 10. Its y
 						// matches the wall-based branches before that lift, so the hands stay at
 						// the same depth under the ledge top.
-						l1SecondBackHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.x * length2) + new Vector3(-transform.forward.x * length2 / 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
+						l1SecondBackHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.z * length2) + new Vector3(-transform.forward.x * length2 / 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
 					}
 				} else {
 					// The cast found a surface, but it is steeper than ledgeAngleLimit, so there
@@ -132,7 +132,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 					} else {
 						// This is the fallback for the second probe, with the same 1.1 × length2
 						// set-back and onLedgeHeight2 / 10 lift as the first.
-						l2SecondBackHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.x * length2) + new Vector3(-transform.forward.x * length2 / 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
+						l2SecondBackHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.z * length2) + new Vector3(-transform.forward.x * length2 / 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
 					}
 				} else {
 					// The surface is too steep for the second probe, so its previous point is
@@ -169,7 +169,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 					} else {
 						// This is the fallback for the third probe, with the same set-back and
 						// lift.
-						l3SecondBackHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.x * length2) + new Vector3(-transform.forward.x * length2 / 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
+						l3SecondBackHitPoint = new Vector3(switchHitPoint.point.x - transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z - transform.forward.z * length2) + new Vector3(-transform.forward.x * length2 / 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
 					}
 				} else {
 					// The surface is too steep for the third probe, so its previous point is kept.

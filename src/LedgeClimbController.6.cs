@@ -161,7 +161,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							// of onLedgeHeight2 up.
 							r1SecondForwardHitPoint = new Vector3 (switchHitPoint.point.x 
 								- transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, 
-								switchHitPoint.point.z - transform.forward.x * length2) + new 
+								switchHitPoint.point.z - transform.forward.z * length2) + new 
 								Vector3 (-transform.forward.x * length2 / 10, onLedgeHeight2 
 									/ 10, -transform.forward.z * length2 / 10);
 						}
@@ -303,7 +303,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							// the first point.
 							r2SecondForwardHitPoint = new Vector3 (switchHitPoint.point.x - transform.forward.x 
 								* length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z 
-								- transform.forward.x * length2) + new Vector3 (-transform.forward.x 
+								- transform.forward.z * length2) + new Vector3 (-transform.forward.x 
 									* length2 / 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
 						}
 
@@ -445,7 +445,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							// points.
 							r3SecondForwardHitPoint = new Vector3 (switchHitPoint.point.x 
 								- transform.forward.x * length2, switchHitPoint.point.y - height2 * 1.15f, switchHitPoint.point.z 
-								- transform.forward.x * length2) + new Vector3 (-transform.forward.x * length2 
+								- transform.forward.z * length2) + new Vector3 (-transform.forward.x * length2 
 									/ 10, onLedgeHeight2 / 10, -transform.forward.z * length2 / 10);
 						}
 					} else {

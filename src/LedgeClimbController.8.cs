@@ -78,13 +78,13 @@ public partial class LedgeClimbController : MonoBehaviour
                     Mathf.Acos(Mathf.Clamp(hit.normal.y, -1, 1)) * Mathf.Rad2Deg >= 45)
                     { r1MiddleHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + (hit.normal / (3.8f / length2)); }
 
-                    // LedgeSwitchRightAlternativeDetection1_1.45f
+                    // LedgeSwitchRightAlternativeDetection_1.45f
                     else if (Physics.Linecast(transform.position + (posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f), transform.position + (posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f), out hit, (int)collisionLayers) == true &&
                     Mathf.Acos(Mathf.Clamp(hit.normal.y, -1, 1)) * Mathf.Rad2Deg >= 45)
                     { r1MiddleHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + (hit.normal / (3.8f / length2)); }
 
-                    // LedgeSwitchRightAlternativeDetection2_1.45f
-                    else if (Physics.Linecast(transform.position + (posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f), transform.position + (posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f), out hit, (int)collisionLayers) == true &&
+                    // LedgeSwitchRightAlternativeDetection_1.8f
+                    else if (Physics.Linecast(transform.position + (posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f), transform.position + (posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f), out hit, (int)collisionLayers) == true &&
                     Mathf.Acos(Mathf.Clamp(hit.normal.y, -1, 1)) * Mathf.Rad2Deg >= 45)
                     { r1MiddleHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + (hit.normal / (3.8f / length2)); }
 
@@ -106,8 +106,7 @@ public partial class LedgeClimbController : MonoBehaviour
 
             // Second grab column. This is the same ledge test and wall-probe chain as the first,
             // offset by secondSwitchSurfaceWidth, and its results go into r2MiddleHit and
-            // r2MiddleHitPoint. One of its wall probes uses factor 1.8, where the first column
-            // repeats 1.45.
+            // r2MiddleHitPoint.
             if (Physics.Linecast(transform.position + (posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 1.75f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2), transform.position + (posChange2 + (upHeight * 0.3f) - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 1.75f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2), out switchHitPoint, (int)collisionLayers) == true &&
             Physics.Linecast(transform.position + (posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 1.75f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2), transform.position + (posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 1.75f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2), out hit, (int)collisionLayers) == false ||
             Physics.Linecast(transform.position + (posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 1.75f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2), transform.position + (posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 1.75f + rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2), out switchHitPoint, (int)collisionLayers) == true)
