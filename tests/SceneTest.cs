@@ -14,17 +14,16 @@ public abstract class SceneTest : IDisposable
     protected GameObject player;
     protected LedgeClimbController climber;
 
-    protected LedgeClimbController Player(float x, float y, float z, float yaw = 0)
+    protected void Player(float x, float y, float z, float yaw = 0)
     {
         player = new GameObject("Player");
         player.transform.position = new Vector3(x, y, z);
         player.transform.rotation = Quaternion.Euler(0, yaw, 0);
         climber = player.AddComponent<LedgeClimbController>();
-        return climber;
     }
 
     /// <summary>Hangs the character, set up as the example's scene sets it, with its ledge top 1.15 above it.</summary>
-    protected LedgeClimbController HangingPlayer(float yaw = 0)
+    protected void HangingPlayer(float yaw = 0)
     {
         Player(0, 0, 0, yaw);
         climber.ledgeSwitchingDetectors.surfaceDetectorLength = 1;
@@ -34,7 +33,6 @@ public abstract class SceneTest : IDisposable
         climber.ledgeSwitchingDetectors.wallInFrontDetectorUpAmount = 0.5f;
         climber.ledgeSwitchingDetectors.wallInFrontDetectorHeight = 0.2f;
         climber.grabbedOn = true;
-        return climber;
     }
 
     protected static void AssertNear(float x, float y, float z, Vector3 actual)
