@@ -13,21 +13,29 @@ public class MirrorTests : SceneTest
     }
 
     [Fact]
-    public void FallbackHangPointsMirrorEachOther()
+    public void EveryCandidateOnAFlatShelfIsALedgeAndFallbackHangPointsMirrorEachOther()
     {
-        // A thin shelf, top at 1.15, above the reach of every wall probe: no wall face is found,
-        // so each point falls back to 1.1 × length2 behind the ledge top.
+        // A thin shelf, top at 1.15, with nothing above it and above the reach of every wall
+        // probe: every candidate is a ledge, no wall face is found, so each point falls back to
+        // 1.1 × length2 behind the ledge top.
         Box(0, 1.075f, 0, 20, 0.15f, 6);
         HangingPlayer();
 
         player.SendMessage("Update");
 
-        Assert.True(climber.l1SecondBackHit && climber.r1SecondBackHit && climber.l1SecondForwardHit && climber.r1SecondForwardHit);
+        Assert.True(climber.l1MiddleHit && climber.l2MiddleHit && climber.l3MiddleHit && climber.r1MiddleHit && climber.r2MiddleHit && climber.r3MiddleHit);
+        Assert.True(climber.l1FirstBackHit && climber.l2FirstBackHit && climber.l3FirstBackHit && climber.r1FirstBackHit && climber.r2FirstBackHit && climber.r3FirstBackHit);
+        Assert.True(climber.l1SecondBackHit && climber.l2SecondBackHit && climber.l3SecondBackHit && climber.r1SecondBackHit && climber.r2SecondBackHit && climber.r3SecondBackHit);
+        Assert.True(climber.l1ThirdBackHit && climber.l2ThirdBackHit && climber.l3ThirdBackHit && climber.r1ThirdBackHit && climber.r2ThirdBackHit && climber.r3ThirdBackHit);
+        Assert.True(climber.r1FirstForwardHit && climber.r2FirstForwardHit && climber.r3FirstForwardHit);
+        Assert.True(climber.l1SecondForwardHit && climber.l2SecondForwardHit && climber.l3SecondForwardHit && climber.r1SecondForwardHit && climber.r2SecondForwardHit && climber.r3SecondForwardHit);
         AssertNear(2.67f, 0, 0.3f - 1 / 1.75f - 1.1f, climber.r1SecondBackHitPoint);
         AssertMirrored(climber.l1SecondBackHitPoint, climber.r1SecondBackHitPoint);
+        AssertMirrored(climber.l2SecondBackHitPoint, climber.r2SecondBackHitPoint);
         AssertMirrored(climber.l3SecondBackHitPoint, climber.r3SecondBackHitPoint);
         AssertNear(-2.67f, 0, 0.3f + 1 / 0.585f - 1.1f, climber.l1SecondForwardHitPoint);
         AssertMirrored(climber.l1SecondForwardHitPoint, climber.r1SecondForwardHitPoint);
+        AssertMirrored(climber.l2SecondForwardHitPoint, climber.r2SecondForwardHitPoint);
         AssertMirrored(climber.l3SecondForwardHitPoint, climber.r3SecondForwardHitPoint);
     }
 
