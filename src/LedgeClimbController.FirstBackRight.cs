@@ -28,15 +28,15 @@ public partial class LedgeClimbController : MonoBehaviour
                     + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2,
                     transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2
                     + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2f + surfaceDetectorWidth2,
-                    out hit, (int)collisionLayers)
+                    out hit, collisionLayers)
                     && !Physics.Linecast(transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2
                     + upHeight * 1.5f + rightWidth * 2f + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 2.2f
-                    + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+                    + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, collisionLayers)
                     || Physics.Linecast(transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2
                     + upHeight * 1.5f + rightWidth * 2f + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 0.8f
-                    + rightWidth * 2f + surfaceDetectorWidth2, out hit, (int)collisionLayers))
+                    + rightWidth * 2f + surfaceDetectorWidth2, out hit, collisionLayers))
 
                 {
                     // Only the detector flag is set on success. r1FirstBackHit is decided by the
@@ -58,15 +58,15 @@ public partial class LedgeClimbController : MonoBehaviour
                     + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2,
                     transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2
                     + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2f + surfaceDetectorWidth2,
-                    out hit, (int)collisionLayers)
+                    out hit, collisionLayers)
                     && !Physics.Linecast(transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2
                     + upHeight * 1.5f + rightWidth * 2f + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2
-                    + posChange2 + upHeight * 2.2f + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+                    + posChange2 + upHeight * 2.2f + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, collisionLayers)
                     || Physics.Linecast(transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 1.5f
                     + rightWidth * 2f + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 0.8f
-                    + rightWidth * 2f + surfaceDetectorWidth2, out hit, (int)collisionLayers))
+                    + rightWidth * 2f + surfaceDetectorWidth2, out hit, collisionLayers))
 
                 {
                     r2FirstBackSurfaceDetectorsHit = true;
@@ -85,14 +85,14 @@ public partial class LedgeClimbController : MonoBehaviour
                     + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2,
                     transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2
                     + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2f + surfaceDetectorWidth2, out hit,
-                    (int)collisionLayers) && !Physics.Linecast(transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2
+                    collisionLayers) && !Physics.Linecast(transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2
                     + posChange2 + upHeight * 1.5f + rightWidth * 2f + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 2.2f
-                    + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+                    + rightWidth * 2f + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, collisionLayers)
                     || Physics.Linecast(transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2
                     + upHeight * 1.5f + rightWidth * 2f + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2 + posChange2 + upHeight * 0.8f
-                    + rightWidth * 2f + surfaceDetectorWidth2, out hit, (int)collisionLayers))
+                    + rightWidth * 2f + surfaceDetectorWidth2, out hit, collisionLayers))
 
                 {
                     r3FirstBackSurfaceDetectorsHit = true;
@@ -112,15 +112,15 @@ public partial class LedgeClimbController : MonoBehaviour
                 if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f
                     + firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
                     transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2.67f + firstSwitchSurfaceWidth
-                    + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position
+                    + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && !Physics.Linecast(transform.position
                     + posChange2 + upHeight * 1.5f + rightWidth * 2.67f
                     + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f + firstSwitchSurfaceWidth
-                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers)
                     || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + rightWidth * 2.67f + firstSwitchSurfaceWidth
                     + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 0.8f + rightWidth * 2.67f + firstSwitchSurfaceWidth
-                    + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+                    + surfaceDetectorForward2, out switchHitPoint, collisionLayers))
 
                 {
 
@@ -148,7 +148,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + firstSwitchSurfaceWidth
                             + surfaceDetectorForward2),
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + firstSwitchSurfaceWidth
-                            + surfaceDetectorForward2), out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2), out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             // The grab point takes x and z from the wall hit and y from the switch
@@ -165,7 +165,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + firstSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + firstSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r1FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -176,7 +176,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + firstSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + firstSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             // Each wall probe accepts a hit only at 45° or steeper, meaning
@@ -192,7 +192,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f
                             + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit,
-                            (int)collisionLayers)
+                            collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r1FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -204,7 +204,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             // From this probe upward the cast geometry changes. The first four
@@ -223,7 +223,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r1FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -235,7 +235,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2)
-                            + ledgeSwitchHeight * 2.1f, out hit, (int)collisionLayers)
+                            + ledgeSwitchHeight * 2.1f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r1FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -247,7 +247,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2)
-                            + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers)
+                            + ledgeSwitchHeight * 2.405f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r1FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -289,15 +289,15 @@ public partial class LedgeClimbController : MonoBehaviour
                 if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f
                     + secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
                     transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2.67f + secondSwitchSurfaceWidth
-                    + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2
+                    + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && !Physics.Linecast(transform.position + posChange2
                     + upHeight * 1.5f + rightWidth * 2.67f
                     + secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f + secondSwitchSurfaceWidth
-                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers)
                     || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + rightWidth * 2.67f + secondSwitchSurfaceWidth
                     + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 0.8f + rightWidth * 2.67f + secondSwitchSurfaceWidth
-                    + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+                    + surfaceDetectorForward2, out switchHitPoint, collisionLayers))
 
                 {
 
@@ -316,7 +316,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + secondSwitchSurfaceWidth
                             + surfaceDetectorForward2),
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + secondSwitchSurfaceWidth
-                            + surfaceDetectorForward2), out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2), out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             // Same wall-based grab point as for r1: wall x and z, switch-surface y
@@ -329,7 +329,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + secondSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + secondSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r2FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -340,7 +340,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + secondSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + secondSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r2FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -351,7 +351,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + secondSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + secondSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r2FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -363,7 +363,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             // The longer, higher probes start here, as for r1. They extend past
@@ -377,7 +377,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r2FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -389,7 +389,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r2FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -401,7 +401,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2)
-                            + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers)
+                            + ledgeSwitchHeight * 2.405f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r2FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -446,15 +446,15 @@ public partial class LedgeClimbController : MonoBehaviour
                 if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f
                     + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2,
                     transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                    + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && !Physics.Linecast(transform.position + posChange2
+                    + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && !Physics.Linecast(transform.position + posChange2
                     + upHeight * 1.5f + rightWidth * 2.67f
                     + thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 2.2f + rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+                    + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers)
                     || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f + rightWidth * 2.67f + thirdSwitchSurfaceWidth
                     + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2,
                     transform.position + posChange2 + upHeight * 0.8f + rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                    + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers))
+                    + surfaceDetectorForward2, out switchHitPoint, collisionLayers))
 
                 {
 
@@ -473,7 +473,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
                             + surfaceDetectorForward2),
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                            + surfaceDetectorForward2), out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2), out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             // Same wall-based grab point as for r1: wall x and z, switch-surface y
@@ -486,7 +486,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r3FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -497,7 +497,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r3FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -508,7 +508,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + wallInFrontDetectorUpAmount2 - ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
                             + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + (rightWidth * 2.67f + thirdSwitchSurfaceWidth
-                            + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers)
+                            + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r3FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -520,7 +520,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             // The longer, higher probes start here, as for r1. They extend past
@@ -534,7 +534,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r3FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -546,7 +546,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f,
-                            out hit, (int)collisionLayers)
+                            out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r3FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)
@@ -558,7 +558,7 @@ public partial class LedgeClimbController : MonoBehaviour
                             + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f,
                             transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f
                             + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2)
-                            + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers)
+                            + ledgeSwitchHeight * 2.405f, out hit, collisionLayers)
                             && Mathf.Acos(Mathf.Clamp(hit.normal.y, -1f, 1f)) * Mathf.Rad2Deg >= 45f)
                         {
                             r3FirstBackHitPoint = new Vector3(hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z)

@@ -22,17 +22,17 @@ public partial class LedgeClimbController : MonoBehaviour {
 				+ upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2 + surfaceDetectorWidth2
 				+ surfaceDetectorHeight2, transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 
 				+ posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f 
-				+ rightWidth * 2 + surfaceDetectorWidth2, out hit, (int)collisionLayers) &&
+				+ rightWidth * 2 + surfaceDetectorWidth2, out hit, collisionLayers) &&
 				!Physics.Linecast (transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 
 					+ posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f 
 					+ rightWidth * 2 + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position + firstSurfaceDetectorWidth2 +
 					surfaceDetectorForward2 + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f 
-					+ rightWidth * 2 + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) ||
+					+ rightWidth * 2 + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, collisionLayers) ||
 				Physics.Linecast (transform.position + firstSurfaceDetectorWidth2 + surfaceDetectorForward2 
 					+ posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f 
 					+ rightWidth * 2 + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position + firstSurfaceDetectorWidth2 + 
 					surfaceDetectorForward2 + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f 
-					+ rightWidth * 2 + surfaceDetectorWidth2, out hit, (int)collisionLayers)) {
+					+ rightWidth * 2 + surfaceDetectorWidth2, out hit, collisionLayers)) {
 				
 				// The same three-ray pattern as the first gate, shifted by rightWidth * 2.67 plus
 				// firstSwitchSurfaceWidth. The downward cast, or the short cast when it decides,
@@ -43,17 +43,17 @@ public partial class LedgeClimbController : MonoBehaviour {
 					+ ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f + firstSwitchSurfaceWidth 
 					+ surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight 
 					* 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-					+ firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && 
+					+ firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && 
 					!Physics.Linecast (transform.position + posChange2 
 						+ upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
 						transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+						+ firstSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers)
 					|| Physics.Linecast 
 					(transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + 
 						rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
 						transform.position + posChange2 + upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers)) {
+						+ firstSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)) {
 					
 					// Acos of normal.y gives the surface's tilt from straight up in radians, and
 					// 57.2958 converts it to degrees. The clamp keeps a normal whose y drifts
@@ -76,7 +76,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							+ posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f + 
 							(rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2), transform.position 
 							+ posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f 
-							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2), out hit, (int)collisionLayers)
+							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2), out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							
 							// The hands go on the wall face horizontally and at the ledge top
@@ -92,7 +92,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 								+ firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + 
 							(rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + 
-							ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers)
+							ledgeSwitchHeight * 0.375f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The face was found one step up (0.375 ledgeSwitchHeight). The
 							// placement rule is the same as for the lowest ray, so hand height
@@ -103,7 +103,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						} else if (Physics.Linecast (transform.position + posChange2 
 							+ wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f 
-							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers)
+							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The face was found at 0.75 ledgeSwitchHeight. The placement rule is
 							// the same.
@@ -112,7 +112,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 
 							+ ledgeSwitchSurfaceLength / 1.75f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f 
-							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers)
+							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The face was found at 1.125 ledgeSwitchHeight. The placement rule is
 							// the same.
@@ -121,7 +121,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 
 							+ ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f 
-							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, (int)collisionLayers)
+							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The face was found at 1.45 ledgeSwitchHeight, with the shorter ray
 							// start. The placement rule is the same.
@@ -129,7 +129,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 								- height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 
 							+ ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, 
-							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, (int)collisionLayers)
+							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The face was found at 1.8 ledgeSwitchHeight. The placement rule is
 							// the same.
@@ -139,7 +139,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							+ wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f 
 							+ (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) 
-							+ ledgeSwitchHeight * 2.1f, out hit, (int)collisionLayers)
+							+ ledgeSwitchHeight * 2.1f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The face was found at 2.1 ledgeSwitchHeight. The placement rule is
 							// the same.
@@ -148,7 +148,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 								+ hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 
 							+ wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, 
-							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers)
+							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + firstSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The face was found at 2.405 ledgeSwitchHeight, the highest step
 							// tried. The placement rule is the same.
@@ -188,18 +188,18 @@ public partial class LedgeClimbController : MonoBehaviour {
 				+ posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2 + surfaceDetectorWidth2 
 				+ surfaceDetectorHeight2, transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2 
 				+ posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f 
-				+ rightWidth * 2 + surfaceDetectorWidth2, out hit, (int)collisionLayers) &&
+				+ rightWidth * 2 + surfaceDetectorWidth2, out hit, collisionLayers) &&
 				!Physics.Linecast (transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2 
 					+ posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f 
 					+ rightWidth * 2 + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position + secondSurfaceDetectorWidth2 + 
 					surfaceDetectorForward2 + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 
-					0.585f + rightWidth * 2 + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) ||
+					0.585f + rightWidth * 2 + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, collisionLayers) ||
 				Physics.Linecast (transform.position + secondSurfaceDetectorWidth2 + surfaceDetectorForward2 
 					+ posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f 
 					+ rightWidth * 2 + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position + secondSurfaceDetectorWidth2 
 					+ surfaceDetectorForward2 + posChange2 + upHeight * 0.8f 
 					+ ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2 + 
-					surfaceDetectorWidth2, out hit, (int)collisionLayers)
+					surfaceDetectorWidth2, out hit, collisionLayers)
 			    ) {
 
 
@@ -210,17 +210,17 @@ public partial class LedgeClimbController : MonoBehaviour {
 					+ rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2 
 					+ surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f 
 					- surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-					+ secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && 
+					+ secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && 
 					!Physics.Linecast (transform.position + posChange2 
 						+ upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
 						transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers)
 					||
 					Physics.Linecast (transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 
 						+ upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers)) {
+						+ secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)) {
 					
 					// The tilt is compared in degrees, as for the first point.
 					if (Mathf.Acos(Mathf.Clamp (switchHitPoint.normal.y, -1f, 1f)) * 57.2958f <= ledgeAngleLimit) {
@@ -235,7 +235,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 								surfaceDetectorForward2), transform.position + posChange2 
 							+ wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f 
 								+ secondSwitchSurfaceWidth + surfaceDetectorForward2), 
-							out hit, (int)collisionLayers)
+							out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							
 							// Wall-face placement: hand height comes from the ledge top, and the
@@ -246,14 +246,14 @@ public partial class LedgeClimbController : MonoBehaviour {
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f 
 							+ (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) 
-							+ ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers)
+							+ ledgeSwitchHeight * 0.375f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 0.375 step.
 							r2SecondForwardHitPoint = new Vector3 (hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) 
 								+ hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 + 
 							ledgeSwitchSurfaceLength / 1.75f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, 
-							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers)
+							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.75f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 0.75 step.
 							r2SecondForwardHitPoint = new Vector3 (hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) 
@@ -262,7 +262,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 1.75f + (rightWidth * 2.67f 
 								+ secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f 
-								+ secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers)
+								+ secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 1.125 step.
 							r2SecondForwardHitPoint = new Vector3 (hit.point.x, switchHitPoint.point.y 
@@ -271,28 +271,28 @@ public partial class LedgeClimbController : MonoBehaviour {
 							wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f + 
 							(rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f 
-							+ (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, (int)collisionLayers)
+							+ (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 1.45 step.
 							r2SecondForwardHitPoint = new Vector3 (hit.point.x, 
 								switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 + 
 							wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, 
-							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, (int)collisionLayers)
+							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 1.8 step.
 							r2SecondForwardHitPoint = new Vector3 (hit.point.x, 
 								switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 
 							+ ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, 
-							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, out hit, (int)collisionLayers)
+							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 2.1 step.
 							r2SecondForwardHitPoint = new Vector3 (hit.point.x, 
 								switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f 
 							+ (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, transform.position 
-							+ posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers)
+							+ posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + secondSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 2.405 step.
 							r2SecondForwardHitPoint = new Vector3 (hit.point.x, 
@@ -330,18 +330,18 @@ public partial class LedgeClimbController : MonoBehaviour {
 				+ posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2 + surfaceDetectorWidth2 
 				+ surfaceDetectorHeight2, transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2 
 				+ posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f 
-				+ rightWidth * 2 + surfaceDetectorWidth2, out hit, (int)collisionLayers) && 
+				+ rightWidth * 2 + surfaceDetectorWidth2, out hit, collisionLayers) && 
 				!Physics.Linecast (transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2 
 					+ posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f 
 					+ rightWidth * 2 + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position + thirdSurfaceDetectorWidth2 +
 					surfaceDetectorForward2 + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 
-					0.585f + rightWidth * 2 + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, (int)collisionLayers)
+					0.585f + rightWidth * 2 + surfaceDetectorWidth2 + surfaceDetectorHeight2, out hit, collisionLayers)
 				||
 				Physics.Linecast (transform.position + thirdSurfaceDetectorWidth2 + surfaceDetectorForward2 
 					+ posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f 
 					+ rightWidth * 2 + surfaceDetectorWidth2 + underPlatformMaxSurfaceLevelHeight2, transform.position + thirdSurfaceDetectorWidth2 
 					+ surfaceDetectorForward2 + posChange2 + upHeight * 0.8f 
-					+ ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2 + surfaceDetectorWidth2, out hit, (int)collisionLayers)
+					+ ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2 + surfaceDetectorWidth2, out hit, collisionLayers)
 			    ) {
 
 				//second check for switch
@@ -349,16 +349,16 @@ public partial class LedgeClimbController : MonoBehaviour {
 					+ rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2 
 					+ surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f 
 					- surfaceDetectorHeight2 + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-					+ thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers) && 
+					+ thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && 
 					!Physics.Linecast (transform.position + posChange2 
 						+ upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, 
 						transform.position + posChange2 + upHeight * 2.2f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, (int)collisionLayers) || 
+						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) || 
 					Physics.Linecast (transform.position + posChange2 + upHeight * 1.5f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
 						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 
 						+ upHeight * 0.8f + ledgeSwitchSurfaceLength / 0.585f + rightWidth * 2.67f 
-						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, (int)collisionLayers)
+						+ thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)
 				   ) {
 					
 					// The third point uses thirdSurfaceDetectorWidth2 and thirdSwitchSurfaceWidth.
@@ -372,7 +372,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							ledgeSwitchSurfaceLength / 1.75f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + 
 								surfaceDetectorForward2), transform.position + posChange2 + wallInFrontDetectorUpAmount2 + 
 							ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + 
-								surfaceDetectorForward2), out hit, (int)collisionLayers)
+								surfaceDetectorForward2), out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							
 							// Wall-face placement for the third point.
@@ -383,7 +383,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							ledgeSwitchSurfaceLength / 1.75f + 
 							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight 
 							* 0.375f, transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + 
-							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, (int)collisionLayers)
+							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 0.375f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 0.375 step.
 							r3SecondForwardHitPoint = new Vector3 (hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) 
@@ -393,7 +393,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							ledgeSwitchHeight * 0.75f, transform.position + posChange2 
 							+ wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f 
 								+ thirdSwitchSurfaceWidth + surfaceDetectorForward2) + 
-							ledgeSwitchHeight * 0.75f, out hit, (int)collisionLayers)
+							ledgeSwitchHeight * 0.75f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 0.75 step.
 							r3SecondForwardHitPoint = new Vector3 (hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) 
@@ -403,7 +403,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 								+ surfaceDetectorForward2) + ledgeSwitchHeight * 1.125f, 
 							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + 
 							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + 
-							ledgeSwitchHeight * 1.125f, out hit, (int)collisionLayers)
+							ledgeSwitchHeight * 1.125f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 1.125 step.
 							r3SecondForwardHitPoint = new Vector3 (hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) 
@@ -413,7 +413,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + 
 							ledgeSwitchHeight * 1.45f, transform.position + posChange2 + 
 							wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + 
-							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, (int)collisionLayers)
+							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.45f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 1.45 step.
 							r3SecondForwardHitPoint = new Vector3 (hit.point.x, switchHitPoint.point.y - height2 * 1.15f, hit.point.z) 
@@ -421,21 +421,21 @@ public partial class LedgeClimbController : MonoBehaviour {
 						} else if (Physics.Linecast (transform.position + posChange2 + 
 							wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.875f + 
 							(rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, transform.position + posChange2 + 
-							wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, (int)collisionLayers)
+							wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 1.8f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 1.8 step.
 							r3SecondForwardHitPoint = new Vector3 (hit.point.x, 
 								switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 
 							+ ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, 
-							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, out hit, (int)collisionLayers)
+							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.1f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 2.1 step.
 							r3SecondForwardHitPoint = new Vector3 (hit.point.x, 
 								switchHitPoint.point.y - height2 * 1.15f, hit.point.z) + hit.normal / (6.5f / length2);
 						} else if (Physics.Linecast (transform.position + posChange2 + wallInFrontDetectorUpAmount2 
 							+ ledgeSwitchSurfaceLength / 0.875f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, 
-							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, (int)collisionLayers)
+							transform.position + posChange2 + wallInFrontDetectorUpAmount2 + ledgeSwitchSurfaceLength / 0.585f + (rightWidth * 2.67f + thirdSwitchSurfaceWidth + surfaceDetectorForward2) + ledgeSwitchHeight * 2.405f, out hit, collisionLayers)
 							&& Mathf.Acos(Mathf.Clamp (hit.normal.y, -1f, 1f)) * 57.2958f >= 45) {
 							// The same placement at the 2.405 step.
 							r3SecondForwardHitPoint = new Vector3 (hit.point.x, 
