@@ -41,7 +41,7 @@ public partial class LedgeClimbController : MonoBehaviour {
 						// and y = 0 gives 90°. Clamping keeps float error just outside [-1, 1]
 						// from making Acos return NaN. A NaN would compare false and reject the
 						// surface.
-						if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1, 1)) * (180/Mathf.PI) <= ledgeAngleLimit) {
+						if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1, 1)) * Mathf.Rad2Deg <= ledgeAngleLimit) {
 							// The flag is set only when the probe hits and the slope is at or
 							// under ledgeAngleLimit. This runs after the detector block, so it
 							// overrides the false written there.
@@ -50,13 +50,13 @@ public partial class LedgeClimbController : MonoBehaviour {
 					} else{l1ThirdBackHit = false;}
 					// This is the same probe and slope test at secondSwitchSurfaceWidth.
 					if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - secondSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)) {
-						if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1, 1)) * (180/Mathf.PI) <= ledgeAngleLimit) {
+						if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1, 1)) * Mathf.Rad2Deg <= ledgeAngleLimit) {
 							l2ThirdBackHit = true;
 						} else{l2ThirdBackHit = false;}
 					} else{l2ThirdBackHit = false;}
 					// This is the same probe and slope test at thirdSwitchSurfaceWidth.
 					if (Physics.Linecast(transform.position + posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, transform.position + posChange2 + upHeight * 0.3f - surfaceDetectorHeight2 - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers) && !Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 2.2f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + surfaceDetectorHeight2, out hit, collisionLayers) || Physics.Linecast(transform.position + posChange2 + upHeight * 1.5f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2 + underPlatformMaxSurfaceLevelHeight2, transform.position + posChange2 + upHeight * 0.8f - ledgeSwitchSurfaceLength / 0.875F - rightWidth * 2.67f - thirdSwitchSurfaceWidth + surfaceDetectorForward2, out switchHitPoint, collisionLayers)) {
-						if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1, 1)) * (180/Mathf.PI) <= ledgeAngleLimit) {
+						if (Mathf.Acos(Mathf.Clamp(switchHitPoint.normal.y, -1, 1)) * Mathf.Rad2Deg <= ledgeAngleLimit) {
 							l3ThirdBackHit = true;
 						} else{l3ThirdBackHit = false;}
 					} else{l3ThirdBackHit = false;}
